@@ -4,7 +4,7 @@ using UnityEngine;
 /// The door moves one way through Closed, Open, Slammed, Locked. Interact runs on both entering and
 /// leaving the trigger, so walking through steps it twice.
 /// </summary>
-public class DoorScript : MonoBehaviour {
+public class DoorScript : SwitchScript {
 	public float OpenSpeed;
 	public float CloseSpeed;
 	public float OpenAngle;
@@ -74,7 +74,7 @@ public class DoorScript : MonoBehaviour {
 		}
 	}
 	
-	public void Interact()
+	public override void Interact()
 	{
 		// Reset even when the call is ignored, so the swing timing restarts from the latest call.
 		startTime = Time.time;
