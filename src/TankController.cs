@@ -189,6 +189,17 @@ public class TankController : MonoBehaviour {
 					camObj.GetComponent<Launch>().DropBall();
 				}
 				
+				// One squeeze of the right trigger is one use: pressedTrigger holds until it is let go.
+				if (rightTrigger > 0.5f) {
+					if (!pressedTrigger) {
+						camObj.GetComponent<Launch>().UseBall();
+						pressedTrigger = true;
+					}
+				}
+				else {
+					pressedTrigger = false;
+				}
+				
 				if (xBtn)
 				{
 					if (runner.GetComponent<PlayerStats>().door)
