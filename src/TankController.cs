@@ -279,8 +279,8 @@ public class TankController : MonoBehaviour {
 					}
 					}
 					
-					// Leaving both summon and fear re-arms summoning and fear, and picks a new
-					// summon delay.
+					// Leaving both summon and fear re-arms summoning and fear, picks a new summon
+					// delay and stops the fear sound.
 					if (!scared)
 					{
 					imNotCrying = true;
@@ -290,7 +290,7 @@ public class TankController : MonoBehaviour {
 					camObj.GetComponent<Vignetting>().enabled = false;
 					camObj.GetComponent<Bloom>().enabled = false;
 					camObj.GetComponent<DepthOfFieldScatter>().enabled = false;
-					runner.audio.Play();
+					runner.audio.Stop();
 					}
 				}
 				
