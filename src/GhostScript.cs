@@ -43,8 +43,8 @@ public class GhostScript : MonoBehaviour {
 				// frame, so it passes zero after 5 frames.
 				transform.FindChild ("Silhouette").transform.localScale -= new Vector3(originalScale.x/25, originalScale.y/5, originalScale.z/25); 
 			}
-			else if(timer < 9f &&timer > 0f){
-				// Reached on the first frame below 9 seconds.
+			else if(timer < 9f &&transform.FindChild ("Silhouette")){
+				// Reached once, on the first frame below 9 seconds, while the Silhouette is still there.
 				Destroy(transform.FindChild ("Silhouette").gameObject); 
 			}
 			else   if(timer < 7f )
