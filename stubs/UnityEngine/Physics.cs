@@ -90,13 +90,13 @@ namespace UnityEngine
 			}
 
 			List<Collider> colliders = Live<Collider>();
+			List<Rigidbody> bodies = colliders.ConvertAll(Body);
 			Dictionary<Tuple<Collider, Collider>, bool> now = new Dictionary<Tuple<Collider, Collider>, bool>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					Rigidbody bodyA = Body(a), bodyB = Body(b);
-					if ((bodyA || bodyB) && bodyA != bodyB && Overlap(a, b, skin) != null)
+					if ((bodies[i] || bodies[j]) && !ReferenceEquals(bodies[i], bodies[j]) && Overlap(a, b, skin) != null)
 						now[Pair(a, b)] = a.isTrigger || b.isTrigger;
 				}
 			foreach (KeyValuePair<Tuple<Collider, Collider>, bool> pair in touching)
@@ -109,20 +109,21 @@ namespace UnityEngine
 			}
 			touching = now;
 
-			foreach (Rigidbody body in Live<Rigidbody>())
-				if (!body.isKinematic)
-					foreach (Collider own in colliders)
-						if (!own.isTrigger && Body(own) == body)
-							foreach (Collider other in colliders)
-							{
-								if (other.isTrigger || Body(other) == body) continue;
-								Vector3? push = Overlap(own, other, 0);
-								if (push == null) continue;
-								body.transform.position = body.transform.position + push.Value;
-								Vector3 normal = push.Value.normalized;
-								float into = Vector3.Dot(body.velocity, normal);
-								if (into < 0) body.velocity = body.velocity - normal * into;
-							}
+			for (int i = 0; i < colliders.Count; i++)
+			{
+				Rigidbody body = bodies[i];
+				if (!body || body.isKinematic || colliders[i].isTrigger) continue;
+				for (int j = 0; j < colliders.Count; j++)
+				{
+					if (colliders[j].isTrigger || ReferenceEquals(bodies[j], body)) continue;
+					Vector3? push = Overlap(colliders[i], colliders[j], 0);
+					if (push == null) continue;
+					body.transform.position = body.transform.position + push.Value;
+					Vector3 normal = push.Value.normalized;
+					float into = Vector3.Dot(body.velocity, normal);
+					if (into < 0) body.velocity = body.velocity - normal * into;
+				}
+			}
 		}
 
 		static Tuple<Collider, Collider> Pair(Collider a, Collider b) { return Tuple.Create(a, b); }
