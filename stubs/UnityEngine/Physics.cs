@@ -10,7 +10,7 @@ namespace UnityEngine
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1, drag;
+		public float drag;
 		internal Vector3 force;
 
 		/// <summary>A force over the next physics step.</summary>
@@ -83,7 +83,7 @@ namespace UnityEngine
 				{
 					ConstantForce constant = body.GetComponent<ConstantForce>();
 					if (constant && constant.enabled) body.force = body.force + constant.force;
-					body.velocity = (body.velocity + (body.force / body.mass + (body.useGravity ? gravity : new Vector3(0, 0, 0))) * dt) * Math.Max(0, 1 - body.drag * dt);
+					body.velocity = (body.velocity + (body.force + (body.useGravity ? gravity : new Vector3(0, 0, 0))) * dt) * Math.Max(0, 1 - body.drag * dt);
 					body.transform.position = body.transform.position + body.velocity * dt;
 				}
 				body.force = new Vector3(0, 0, 0);
