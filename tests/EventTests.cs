@@ -42,7 +42,7 @@ public class EventTests {
 		Keys("W x40");
 		Assert.True(Logged("destroy Message1"));
 		Alpha("Message2 Text2 [font]");
-		Assert.False(Engine.gui.Any(line => line.StartsWith("Message1")));
+		Assert.DoesNotContain(Engine.gui, line => line.StartsWith("Message1"));
 	}
 
 	[Fact]
