@@ -97,14 +97,14 @@ namespace UnityEngine
 				{
 					Collider a = colliders[i], b = colliders[j];
 					if ((bodies[i] || bodies[j]) && !ReferenceEquals(bodies[i], bodies[j]) && Overlap(a, b, skin) != null)
-						now[Pair(a, b)] = a.isTrigger || b.isTrigger;
+						now[Tuple.Create(a, b)] = a.isTrigger || b.isTrigger;
 				}
+			// Colliders come in the scene's order, so a pair is always keyed the same way round.
 			foreach (KeyValuePair<Tuple<Collider, Collider>, bool> pair in touching)
-				if (!now.ContainsKey(pair.Key) && !now.ContainsKey(Pair(pair.Key.Item2, pair.Key.Item1)))
-					Tell(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit");
+				if (!now.ContainsKey(pair.Key)) Tell(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit");
 			foreach (KeyValuePair<Tuple<Collider, Collider>, bool> pair in now)
 			{
-				bool held = touching.ContainsKey(pair.Key) || touching.ContainsKey(Pair(pair.Key.Item2, pair.Key.Item1));
+				bool held = touching.ContainsKey(pair.Key);
 				if (!held || !pair.Value) Tell(pair.Key.Item1, pair.Key.Item2, pair.Value, held ? "Stay" : "Enter");
 			}
 			touching = now;
@@ -125,8 +125,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		static Tuple<Collider, Collider> Pair(Collider a, Collider b) { return Tuple.Create(a, b); }
 
 		static void Tell(Collider a, Collider b, bool trigger, string phase)
 		{
