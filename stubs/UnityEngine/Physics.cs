@@ -23,12 +23,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>A Component in Unity; a Behaviour here, for the same enabled switch.</summary>
-	public class Collider : Behaviour
+	public abstract class Collider : Behaviour
 	{
 		public bool isTrigger;
 
 		/// <summary>Half the size of the box around the object, from its own scale.</summary>
-		internal virtual Vector3 Extent(Vector3 scale) { return scale * 0.5f; }
+		internal abstract Vector3 Extent(Vector3 scale);
 	}
 
 	public class BoxCollider : Collider
