@@ -76,9 +76,6 @@ public class Launch : MonoBehaviour
     {
         if (help)
         {
-            // A near-zero scale is used instead of 0, so the division by Time.timeScale below
-            // stays finite.
-            Time.timeScale = 0.0001f;
             if (currGui > oriGui + guiStretch)
             {
                 guiDir = false;
@@ -89,18 +86,13 @@ public class Launch : MonoBehaviour
             }
             if (guiDir)
             {
-                // Dividing by timeScale undoes the slowdown, so the pulse runs at real-time speed
-                // while paused.
+                // Dividing by timeScale undoes any slowdown, so the pulse runs at real-time speed.
                 currGui += Time.deltaTime / Time.timeScale / 3;
             }
             else
             {
                 currGui -= Time.deltaTime / Time.timeScale / 3;
             }
-        }
-        else
-        {
-            Time.timeScale = 1f;
         }
     }
 
@@ -118,11 +110,6 @@ public class Launch : MonoBehaviour
 
         // Halved offset from the throw start to the aim point; Throw multiplies it by Force.
         correctedTarget = new Vector3(target.x - cameraPos.x, target.y - cameraPos.y, target.z - cameraPos.z) * 0.5f;
-
-        if (Input.GetKeyDown("escape"))
-        {
-            help = !help;
-        }
 
         // Counts down the 0.25 s after a throw in which CallBall cannot catch the ball again.
         if (catchTimer > 0)

@@ -64,7 +64,7 @@ public class MenuTests {
 		Keys("x5", "Escape");
 		Assert.Contains("Resume [Start1]", Engine.gui);
 		Assert.Contains("Quit [Quit]", Engine.gui);
-		Assert.True(Time.timeScale < 0.001f);
+		Assert.Equal(0, Time.timeScale);
 		Vector3 before = At("Player");
 		Keys("W x20");
 		Assert.Equal(before, At("Player"));
@@ -74,9 +74,15 @@ public class MenuTests {
 		Keys("", "Return", "");
 		Assert.DoesNotContain("Resume [Selected]", Engine.gui);
 		Assert.False(Get<MenuScript>("Game").pauseMenu);
+		float paused = Time.time;
+		Keys("W x20");
+		Assert.True(Time.time > paused);
+		Assert.NotEqual(before, At("Player"));
 
 		Keys("Escape", "", "S", "", "Return", "");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Keys("x150");
+		Assert.Contains("Start [Selected]", Engine.gui);
 	}
 
 	[Fact]
@@ -85,7 +91,12 @@ public class MenuTests {
 		Level("Tutorial");
 		Keys("pad x5", "pad Start1");
 		Assert.Contains("Resume [Start1]", Engine.gui);
+		float paused = Time.time;
+		Keys("pad x20");
+		Assert.Equal(paused, Time.time);
 		Keys("pad", "pad Start1");
 		Assert.DoesNotContain("Resume [Start1]", Engine.gui);
+		Keys("pad x10");
+		Assert.True(Time.time > paused);
 	}
 }
