@@ -76,8 +76,8 @@ namespace UnityEngine
 		/// <summary>Moves agents and bodies, sends the trigger and collision messages, then pushes bodies out of solids.</summary>
 		internal static void Step(float dt)
 		{
-			foreach (NavMeshAgent agent in Live<NavMeshAgent>()) agent.Move(dt);
-			foreach (Rigidbody body in Live<Rigidbody>())
+			foreach (NavMeshAgent agent in Engine.Live<NavMeshAgent>()) agent.Move(dt);
+			foreach (Rigidbody body in Engine.Live<Rigidbody>())
 			{
 				if (!body.isKinematic)
 				{
@@ -89,7 +89,7 @@ namespace UnityEngine
 				body.force = new Vector3(0, 0, 0);
 			}
 
-			List<Collider> colliders = Live<Collider>();
+			List<Collider> colliders = Engine.Live<Collider>();
 			List<Rigidbody> bodies = colliders.ConvertAll(Body);
 			Dictionary<Tuple<Collider, Collider>, bool> now = new Dictionary<Tuple<Collider, Collider>, bool>();
 			for (int i = 0; i < colliders.Count; i++)
@@ -152,7 +152,7 @@ namespace UnityEngine
 			Vector3 way = direction.normalized;
 			float nearest = distance;
 			bool found = false;
-			foreach (Collider collider in Live<Collider>())
+			foreach (Collider collider in Engine.Live<Collider>())
 			{
 				Vector3 centre = collider.transform.position, extent = collider.Extent(collider.transform.localScale);
 				float enter = 0, leave = nearest;
@@ -207,18 +207,6 @@ namespace UnityEngine
 			for (Transform t = collider.transform; t; t = t.parent)
 				if (t.GetComponent<Rigidbody>()) return t.GetComponent<Rigidbody>();
 			return null;
-		}
-
-		/// <summary>The enabled components of the kind on active objects.</summary>
-		static List<T> Live<T>() where T : Component
-		{
-			List<T> found = new List<T>();
-			foreach (GameObject go in Engine.objects)
-				if (go.activeInHierarchy)
-					foreach (Component component in go.components)
-						if (component is T && !(component is Behaviour && !((Behaviour)component).enabled))
-							found.Add((T)component);
-			return found;
 		}
 	}
 
