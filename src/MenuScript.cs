@@ -157,9 +157,8 @@ public class MenuScript : MonoBehaviour {
             {
                 leftV = -1;
             }
-            // Return is read as held, unlike the gamepad, so holding it repeats the current choice
-            // each frame.
-            aBtn = Input.GetKey(KeyCode.Return);
+            // Return is read as a press, like the gamepad, so holding it takes the choice once.
+            aBtn = Input.GetKeyDown(KeyCode.Return);
             bBtn = Input.GetKeyDown(KeyCode.Escape);
         }
         else
@@ -304,14 +303,14 @@ public class MenuScript : MonoBehaviour {
             if (Input.GetButtonDown("Start1") || Input.GetKeyDown(KeyCode.Escape))
             {
                 pauseMenu = !pauseMenu;
-                // Time stops completely while paused; the menu timer uses Time.deltaTime, which is
-                // then 0.
+                // Time stops completely while paused; the menu timer uses Time.unscaledDeltaTime,
+                // which still runs.
                 Time.timeScale = Time.timeScale == 0 ? 1 : 0;
             }
             else if (!howToPlay &&  pauseMenu)
             {
-                // With a gamepad, timer stops counting while paused, so the choice changes once
-                // and then holds; keyboard is not affected since it sets timer to -1.
+                // With a gamepad the choice moves at most once per 0.09 s of real time; keyboard
+                // sets timer to -1, so every frame is read.
                 if (timer < 0)
                 {
                     timer = defaultTime;
@@ -351,7 +350,7 @@ public class MenuScript : MonoBehaviour {
                 }
                 else
                 {
-                    timer -= Time.deltaTime;
+                    timer -= Time.unscaledDeltaTime;
                 }
                 if (aBtn)
                 {

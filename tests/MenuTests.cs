@@ -50,6 +50,8 @@ public class MenuTests {
 		Assert.Equal(new Vector3(-37.77737f, 13.26801f, 41.98257f), At("Main Camera"));
 		Keys("W", "x110");
 		Assert.Contains("Start [Start1]", Engine.gui);
+		Keys("", "Return", "x110", "Return x3", "x110");
+		Assert.Contains("How To Play [Selected]", Engine.gui);
 
 		Level("MainMenu");
 		Keys("x60", "W", "", "Return");
@@ -94,6 +96,8 @@ public class MenuTests {
 		float paused = Time.time;
 		Keys("pad x20");
 		Assert.Equal(paused, Time.time);
+		Keys("pad LeftStickVertical1=-1 x6");
+		Assert.Contains("Quit [Selected]", Engine.gui);
 		Keys("pad", "pad Start1");
 		Assert.DoesNotContain("Resume [Start1]", Engine.gui);
 		Keys("pad x10");
