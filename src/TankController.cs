@@ -303,7 +303,7 @@ public class TankController : MonoBehaviour {
 					terminalVel = TerminalVel;
 					speedModifier0 = runner.GetComponent<PlayerStats>().Speed;
 					camObj.GetComponent<Camera>().fieldOfView = 60;
-					camObj.GetComponent<Vignetting>().enabled = false;
+					camObj.GetComponent<Vignetting>().enabled = rightBumper || !imNotScared;
 					camObj.GetComponent<Fisheye>().enabled = false;
 				}
 				

@@ -11,6 +11,7 @@ public class BallTests {
 		Keys("Space x5");
 		Assert.True(Logged("Bloom on Camera enabled"));
 		Assert.True(Logged("DepthOfFieldScatter on Camera enabled"));
+		Assert.True(Get<Vignetting>("Camera").enabled);
 		Until("sound FollowMe on Ball", "Space", 250);
 		Assert.True(Distance("BallGuide", "Player") < 2);
 		Keys("Space");

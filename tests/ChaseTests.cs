@@ -41,6 +41,7 @@ public class ChaseTests {
 		Keys("x50");
 		Assert.Equal(1, Heard("sound FearSound on Player"));
 		Assert.True(Get<AudioSource>("Player").isPlaying);
+		Assert.True(Get<Vignetting>("Camera").enabled);
 		Put("BadGuy", 50, 1, 0);
 		Keys("");
 		Assert.False(Get<AudioSource>("Player").isPlaying);
