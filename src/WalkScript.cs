@@ -44,6 +44,7 @@ public class WalkScript : MonoBehaviour {
 			distance = Mathf.Abs(distance);
 			
 			totalDistance += distance;
+			lastLocation = currentLocation;
 		}
 		
 		

@@ -98,5 +98,7 @@ public class PlayerTests {
 		Assert.InRange(bob.x, -0.1f, 0.05f);
 		Keys("W x5");
 		Assert.NotEqual(bob, Find("Camera").transform.localPosition);
+		Keys("x200");
+		Assert.True(Engine.log.Count(line => line.Contains("FootStep")) <= At("Player").z / 1.5f);
 	}
 }
