@@ -39,9 +39,9 @@ public class GhostScript : MonoBehaviour {
 		if(triggered){
 			if(timer > 9f)
 			{
-				// Runs per frame, not per second. Height shrinks by a fifth of the original each
-				// frame, so it passes zero after 5 frames.
-				transform.FindChild ("Silhouette").transform.localScale -= new Vector3(originalScale.x/25, originalScale.y/5, originalScale.z/25); 
+				// Height shrinks by a fifth of the original each second, so it is at four fifths
+				// when the Silhouette goes at 9 seconds.
+				transform.FindChild ("Silhouette").transform.localScale -= new Vector3(originalScale.x/25, originalScale.y/5, originalScale.z/25) * Time.deltaTime; 
 			}
 			else if(timer < 9f &&transform.FindChild ("Silhouette")){
 				// Reached once, on the first frame below 9 seconds, while the Silhouette is still there.

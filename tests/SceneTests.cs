@@ -14,6 +14,7 @@ public class SceneTests {
 		Keys("x3");
 		Assert.True(Find("Silhouette").transform.localScale.y < 2);
 		Keys("x45");
+		Assert.True(Find("Silhouette").transform.localScale.y > 0);
 		Assert.False(Logged("destroy Silhouette"));
 		Keys("x5");
 		Assert.True(Logged("destroy Silhouette"));
