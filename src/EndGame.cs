@@ -43,10 +43,11 @@ public class EndGame : MonoBehaviour {
 			didStart = true;
 		}
 
-		if(runnerWin)
+		if(runnerWin && Event.current.type == EventType.Repaint)
 		{
-			// At 0.2 per second the fade starts after 25 seconds and the menu loads after 50. The
-			// alpha reaches 1 about 4 seconds after the fade starts.
+			// Stepped on the repaint alone, as OnGUI runs for each GUI event. At 0.2 per second
+			// the fade starts after 25 seconds and the menu loads after 50. The alpha reaches 1
+			// about 4 seconds after the fade starts.
 			timer-= 0.2f * Time.deltaTime;
 			if(timer <= 5f)
 			{

@@ -129,4 +129,13 @@ namespace UnityEngine
 			Engine.gui.Add(what + " [" + (skin ? skin.name : "none") + "]" + (color.a < 1 ? " alpha " + color.a.ToString("0.##") : ""));
 		}
 	}
+
+	public enum EventType { Repaint }
+
+	/// <summary>The GUI event that OnGUI is called for. The stand-in calls OnGUI once a frame, as the repaint.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
 }
