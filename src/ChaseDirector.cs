@@ -49,6 +49,7 @@ public class ChaseDirector : MonoBehaviour {
 		else
 		{
 			preySpeed = preyDefaultSpeed;
+			Prey.GetComponent<PlayerStats>().Speed = preySpeed;
 			Predator.GetComponent<NavMeshAgent>().speed = predatorDefaultSpeed;
 			Predator.GetComponent<NavMeshAgent>().acceleration = predatorDefaultSpeed * 2;
 		}
