@@ -39,7 +39,7 @@ public class Fire : MonoBehaviour {
 	{
 		this.GetComponent<AudioSource>().PlayOneShot(FiringSound);
 		GameObject ammoClone;
-		ammoClone = (GameObject) Instantiate(ammo, new Vector3(cameraPos.x, cameraPos.y,cameraPos.z), new Quaternion(0,0,0,0));
+		ammoClone = (GameObject) Instantiate(ammo, new Vector3(cameraPos.x, cameraPos.y,cameraPos.z), Quaternion.identity);
 		ammoClone.rigidbody.velocity = correctedTarget*speed;
 	}
 }

@@ -60,7 +60,7 @@ namespace UnityEngine
 		/// <summary>Kept as given, even (0, 0, 0, 0).</summary>
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		internal static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		/// <summary>Turns about z, then x, then y.</summary>
 		public static Quaternion Euler(float x, float y, float z)
