@@ -96,7 +96,7 @@ public class TankController : MonoBehaviour {
 		invert = false;
 		pressedTrigger = false;
 		stickTimer = .5f;
-		ballRespawnTimer = 1 + Random.Range(0,35)/10;
+		ballRespawnTimer = 1 + Random.Range(0,35)/10f;
 		
 		sx = Screen.width;
 		sy = Screen.height;
@@ -285,7 +285,7 @@ public class TankController : MonoBehaviour {
 					{
 					imNotCrying = true;
 					imNotScared = true;
-					ballRespawnTimer = 1 + (Random.Range(0, 16) / 10);
+					ballRespawnTimer = 1 + (Random.Range(0, 16) / 10f);
 				
 					camObj.GetComponent<Vignetting>().enabled = false;
 					camObj.GetComponent<Bloom>().enabled = false;
