@@ -64,7 +64,7 @@ public class WakeUp : MonoBehaviour {
 			if (pObject.rigidbody.velocity.magnitude > interactiveSpeed)
 			{
 				col.rigidbody.isKinematic = false;
-				if (col.name == "Vent")
+				if (col.name == "Vent" && !victims.Contains(col))
 				{
 					victims.Add(col);
 					MakeGhost();
@@ -86,7 +86,7 @@ public class WakeUp : MonoBehaviour {
 			if (pObject.rigidbody.velocity.magnitude > interactiveSpeed)
 			{
 				col.rigidbody.isKinematic = false;
-				if (col.name == "Vent")
+				if (col.name == "Vent" && !victims.Contains(col))
 				{
 					victims.Add(col);
 					MakeGhost();
