@@ -10,11 +10,11 @@ public class IconFadeScript : MonoBehaviour {
     public float FadeInStart;
     public float FadeInEnd;
 
-	GameObject player;
+	GameObject camObj;
 
 	// Use this for initialization
 	void Start () {
-		player = GameObject.Find ("Camera");
+		camObj = GameObject.Find ("Camera");
 	}
 	
 	// Update is called once per frame
@@ -23,12 +23,12 @@ public class IconFadeScript : MonoBehaviour {
 		transform.position = Papa.transform.position;
         
         //Billboard the icon
-        transform.LookAt(player.transform.position);
+        transform.LookAt(camObj.transform.position);
         // LookAt points the forward axis at the camera; the extra 90 degrees about X turns the
         // icon's face toward it.
         transform.rotation = transform.rotation * Quaternion.Euler(90, 0, 0);
 
-        float distance = (transform.position - player.transform.position).magnitude;
+        float distance = (transform.position - camObj.transform.position).magnitude;
 
 		//Fade
         Color c = renderer.material.color;
