@@ -15,7 +15,7 @@ public class EndGame : MonoBehaviour {
 	private Rect tempRect;
 
 	private GameObject game;
-	private GameObject cam;
+	private GameObject copCar;
 	private GameObject runner;
 	private GameObject gunCam;
 	bool help;
@@ -26,7 +26,7 @@ public class EndGame : MonoBehaviour {
 	{
 		help = false;
 		game = GameObject.Find("Game");
-		cam = GameObject.Find ("CopCar");
+		copCar = GameObject.Find ("CopCar");
 		runner = GameObject.Find ("Player");
 	}
 
@@ -39,7 +39,7 @@ public class EndGame : MonoBehaviour {
 		if(!didStart)
 		{
 			// Fetched in the first GUI pass rather than in Start.
-			victoryDancer = cam.GetComponent<AudioSource>();
+			victoryDancer = copCar.GetComponent<AudioSource>();
 			didStart = true;
 		}
 
