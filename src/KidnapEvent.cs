@@ -190,7 +190,7 @@ public class KidnapEvent : MonoBehaviour
             colliderObject = collision.gameObject;
             if (colliderObject == Player)
             {
-                Vector3 tout = Player.transform.position - transform.position;
+                Vector3 toPlayer = Player.transform.position - transform.position;
                 // An object named "End" grabs on contact without the sight check.
                 if (name == "End")
                 {
@@ -198,12 +198,12 @@ public class KidnapEvent : MonoBehaviour
                     grabbed = true;
                     gameLogic = GameObject.Find("Game");
                 }
-                else if (Vector3.Angle(tout, transform.forward) < fieldOfViewRange)
+                else if (Vector3.Angle(toPlayer, transform.forward) < fieldOfViewRange)
                 {
                     RaycastHit hit;
                     bool ray;
                     // The line of sight reaches only 10 units; a longer gap cannot grab.
-                    ray = Physics.Raycast(transform.position, tout, out hit, 10);
+                    ray = Physics.Raycast(transform.position, toPlayer, out hit, 10);
                     if (ray)
                     {
                         if (hit.transform.tag == "Player" || hit.transform.tag == "MainCamera")
