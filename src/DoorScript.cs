@@ -154,12 +154,12 @@ public class DoorScript : SwitchScript {
 				
 				// The fraction of the swing done. With OpenSpeed 2 the door is fully open after 2
 				// seconds; Slerp clamps beyond 1.
-				float I = (Time.time - startTime) /OpenSpeed;
+				float fraction = (Time.time - startTime) /OpenSpeed;
 				
 				// Assumes OpenAngle is below the closed angle, with both in 0 to 360 like
 				// eulerAngles.
 				if(myHinge.transform.localRotation.eulerAngles.y > OpenAngle){
-					myHinge.transform.localRotation = Quaternion.Slerp(closedQuat, openQuat,I);
+					myHinge.transform.localRotation = Quaternion.Slerp(closedQuat, openQuat,fraction);
 				}
 				else{
 					myHinge.transform.localRotation = Quaternion.Euler(new Vector3(0,OpenAngle, 0));
@@ -169,11 +169,11 @@ public class DoorScript : SwitchScript {
 			}
 			
 			else if(position == "Slammed"){
-				float I = (Time.time - startTime)/CloseSpeed;
+				float fraction = (Time.time - startTime)/CloseSpeed;
 				
 				
 				if(myHinge.transform.localRotation.eulerAngles.y < ClosedAngle){
-					myHinge.transform.localRotation = Quaternion.Slerp(openQuat,closedQuat,I);
+					myHinge.transform.localRotation = Quaternion.Slerp(openQuat,closedQuat,fraction);
 					
 				}
 				else{
