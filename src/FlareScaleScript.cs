@@ -4,7 +4,7 @@ public class FlareScaleScript : MonoBehaviour {
 
 	public Camera main;
 
-	private float value = 40f;
+	private float brightness = 40f;
 
 	// Update is called once per frame
 	void Update () {
@@ -12,7 +12,7 @@ public class FlareScaleScript : MonoBehaviour {
 		float dot = Vector3.Dot(lightDirection, main.transform.forward);
 		// Intensity is inverse to depth along the camera's view: 20 units ahead gives 2. It turns
 		// negative behind the camera.
-		gameObject.GetComponent<Light>().intensity = value/dot;
+		gameObject.GetComponent<Light>().intensity = brightness/dot;
 
 	}
 }
