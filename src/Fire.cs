@@ -39,7 +39,7 @@ public class Fire : MonoBehaviour {
 	{
 		this.GetComponent<AudioSource>().PlayOneShot(FiringSound);
 		GameObject ammoClone;
-		ammoClone = (GameObject) Instantiate(ammo, new Vector3(cameraPos.x, cameraPos.y,cameraPos.z), Quaternion.identity);
+		ammoClone = (GameObject) Instantiate(ammo, cameraPos, Quaternion.identity);
 		ammoClone.rigidbody.velocity = correctedTarget*speed;
 	}
 }

@@ -316,7 +316,7 @@ public class Launch : MonoBehaviour
         if (!hasBall)
         {
             cameraPos = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - 1, gameObject.transform.position.z) + gameObject.transform.forward;
-            target = new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z);
+            target = ball.transform.position;
             correctedTarget = new Vector3(target.x - cameraPos.x, target.y - cameraPos.y, target.z - cameraPos.z) * 0.5f;
 
             ball.transform.parent = null;
