@@ -51,7 +51,7 @@ public class KidnapEvent : MonoBehaviour
         AudioListener.volume = 1;
         cam = Player.transform.FindChild("anchor").gameObject;
         kidnapNoise = Player.transform.FindChild("KidnapNoise").GetComponent<AudioSource>();
-        threatNoise = ((cam.transform.FindChild("Camera")).transform).FindChild("ThreatNoise").GetComponent<AudioSource>();
+        threatNoise = cam.transform.FindChild("Camera").FindChild("ThreatNoise").GetComponent<AudioSource>();
         baggedAmount = 0;
         timer = kidnapTime;
 
