@@ -322,8 +322,7 @@ public class TankController : MonoBehaviour {
 						// is then reused to hold the horizontal velocity.
 						Vector3 Cross1 = Vector3.Cross(forward,new Vector3((tankMovement.x*speedModifier0), 0 , tankMovement.z*speedModifier0));
 						Vector3 Cross2 = Vector3.Cross(Cross1,forward);
-						Vector3 vertVelocity = runner.rigidbody.velocity;
-						Cross1 = new Vector3(vertVelocity.x, 0, runner.rigidbody.velocity.z);
+						Cross1 = new Vector3(runner.rigidbody.velocity.x, 0, runner.rigidbody.velocity.z);
 					
 						// Force is added only below terminalVel, which caps horizontal speed
 						// without clamping the velocity directly.
@@ -362,6 +361,6 @@ public class TankController : MonoBehaviour {
 			}
 		}
 		// Cleared every frame, even while paused, so collisions never leave the player spinning.
-		runner.rigidbody.angularVelocity = new Vector3(0,0,0);
+		runner.rigidbody.angularVelocity = vectorZero;
 	}
 }
